@@ -39,6 +39,12 @@ public class FonctionsRein : MonoBehaviour
     public GameObject Particule1Reab;
     public GameObject Particule2Reab;
 
+    public GameObject MenuAccueil;
+    /// <summary>
+    /// Camera position of the kidney functions menu, given by the scene.
+    /// </summary>
+    public Vector3 PositionCameraFonctionsReins;
+
    
     private void Start()
     {
@@ -46,6 +52,21 @@ public class FonctionsRein : MonoBehaviour
         GlobuleRougesTemp = GlobuleRouges;
         ParticulesFiltreesTemp = ParticulesFiltrees;
       
+    }
+
+    /// <summary>
+    /// The home menu's kidney functions button: queues the camera move to the functions menu, which
+    /// Main shows on arrival.
+    /// </summary>
+    public void FonctionsReins()
+    {
+        mouvement.DebutPositionCameraAccueil = camera_Objet.transform.position;
+        mouvement.FinPositionCameraAccueil = PositionCameraFonctionsReins;
+        mouvement.InitialiserTempsCamera();
+        MenuAccueil.SetActive(false);
+
+        mouvement.CameraFonctionsReins = true;
+        EnCours = true;
     }
 
     public void Filtration()

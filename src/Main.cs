@@ -513,8 +513,8 @@ public class Main : MonoBehaviour
         {
             float percentageCamera = mouvement.DebutTempsCameraRetour / mouvement.FinTempsCameraRetour;
 
-            // The camera goes from DebutPositionCameraAccueil to FinPositionCameraAccueil here,
-            // the same direction as the outbound home move.
+            // BoutonAccueil has set DebutPositionCameraAccueil to where the camera stands and
+            // FinPositionCameraAccueil to home.
             camera_Objet.transform.position = Vector3.Lerp(mouvement.DebutPositionCameraAccueil, mouvement.FinPositionCameraAccueil, percentageCamera);
 
             // All three cases widen the field of view back to 60 starting from StartfovX.
@@ -706,9 +706,7 @@ public class Main : MonoBehaviour
             if(percentage >= 0.98f)
             {
                 BoutonAccueil.RevenirSchemaNephronReinAccueil = false;
-                // The home button is shown again when leaving the nephron diagram, even though it
-                // was hidden during the move back.
-                BoutonRevenirAccueil.SetActive(true);
+                BoutonRevenirAccueil.SetActive(false);
                 SchemaNephron.EnCours = false;
                 MenuAccueil.SetActive(true);
             }
