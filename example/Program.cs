@@ -10,8 +10,6 @@ using UnityEngine;
 
 static class Program
 {
-    const float SecondesParClic = 20f;
-
     static GameObject Objet(string nom, float x = 0, float y = 0, float z = 0, GameObject parent = null)
     {
         var objet = new GameObject(nom);
@@ -157,7 +155,10 @@ static class Program
             ["Accueil"] = (ui["BoutonRevenirAccueil"], boutonAccueil.RevenirAccueil),
         };
 
-        var inconnus = clics.Where(clic => !boutons.ContainsKey(clic)).ToArray();
+        // A number on the command line sets the seconds run after each click that follows it.
+        var secondesParClic = 45f;
+        bool Nombre(string clic) => float.TryParse(clic, NumberStyles.Float, CultureInfo.InvariantCulture, out _);
+        var inconnus = clics.Where(clic => !boutons.ContainsKey(clic) && !Nombre(clic)).ToArray();
         if (inconnus.Length > 0)
         {
             Console.Error.WriteLine($"unknown click {string.Join(", ", inconnus)}; known: {string.Join(" ", boutons.Keys)}");
@@ -191,6 +192,11 @@ static class Program
         Ecran("start");
         foreach (var clic in clics)
         {
+            if (Nombre(clic))
+            {
+                secondesParClic = float.Parse(clic, CultureInfo.InvariantCulture);
+                continue;
+            }
             var (objet, handler) = boutons[clic];
             if (!objet.activeSelf)
             {
@@ -198,7 +204,7 @@ static class Program
                 continue;
             }
             handler();
-            for (var frame = 0; frame < SecondesParClic / Time.deltaTime; frame++)
+            for (var frame = 0; frame < secondesParClic / Time.deltaTime; frame++)
             {
                 PlayerLoop.Frame();
             }

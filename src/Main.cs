@@ -107,75 +107,101 @@ public class Main : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // A new coroutine is started on every frame while a flag holds. Each copy adds deltaTime
-        // to the same shared static timer, so several running copies make the animation advance
-        // faster; the flags are cleared on arrival to stop new copies starting.
+        // The flags are polled on every frame, and DemarrerCoroutine starts a coroutine only when
+        // no copy of it is running, so each animation adds deltaTime to its shared static timer
+        // once per frame; the flags are cleared on arrival to stop new moves starting.
         if (Observations.vue.Equals("vue2") && Observations.SchemaReinEncours)
         {
-            StartCoroutine(DeplacerCameraVue2());           
+            DemarrerCoroutine(DeplacerCameraVue2());           
         }
         else if (Observations.vue.Equals("vue1") && Observations.SchemaReinEncours)
         {
-            StartCoroutine(RetourDeplacerElementsReins());
+            DemarrerCoroutine(RetourDeplacerElementsReins());
         }
 
         if(mouvement.CameraSchemaReinBool)
         {
-            StartCoroutine(SchemaReinDeplacerCamera());
+            DemarrerCoroutine(SchemaReinDeplacerCamera());
         }
 
         if(mouvement.CameraFonctionsReins)
         {
-            StartCoroutine(MenuFonctionsReinDeplacerCamera());
+            DemarrerCoroutine(MenuFonctionsReinDeplacerCamera());
         }
 
         if(BoutonAccueil.RevenirSchemaReinAccueil)
         {
-            StartCoroutine(SchemaReinDeplacerRetourAccueil());
+            DemarrerCoroutine(SchemaReinDeplacerRetourAccueil());
         }
 
         if(BoutonAccueil.RevenirFonctionsReinAccueil)
         {
-            StartCoroutine(MenuFonctionsReinDeplacerCameraRetour());
+            DemarrerCoroutine(MenuFonctionsReinDeplacerCameraRetour());
         }
 
         if(FonctionsRein.filtration && mouvement.CameraInterieurFonctionsReins)
         {
-            StartCoroutine(FonctionsReinDeplacerCamera());
+            DemarrerCoroutine(FonctionsReinDeplacerCamera());
         }
 
         if (FonctionsRein.reabsorption && mouvement.CameraInterieurFonctionsReins)
         {
-            StartCoroutine(FonctionsReinDeplacerCamera());
+            DemarrerCoroutine(FonctionsReinDeplacerCamera());
         }
 
         if (FonctionsRein.excretion && mouvement.CameraInterieurFonctionsReins)
         {
-            StartCoroutine(FonctionsReinDeplacerCamera());
+            DemarrerCoroutine(FonctionsReinDeplacerCamera());
         }
 
-        // Nothing here clears reabsorption, so new particle coroutines keep starting every frame
-        // while it stays set.
+        // Nothing here clears reabsorption, so the particles keep looping while it stays set.
         if (FonctionsRein.reabsorption)
         {
-            StartCoroutine(DeplacerParticule1());
-            StartCoroutine(DeplacerParticule2());
+            DemarrerCoroutine(DeplacerParticule1());
+            DemarrerCoroutine(DeplacerParticule2());
         }
 
         if(FonctionsRein.excretion)
         {
-            StartCoroutine(AnimationExcretionUrine());
+            DemarrerCoroutine(AnimationExcretionUrine());
         }
 
         if(SchemaNephron.EnCours && mouvement.CameraSchemaNephronBool)
         {
-            StartCoroutine(SchemaNephronCamera());
+            DemarrerCoroutine(SchemaNephronCamera());
         }
 
         if(BoutonAccueil.RevenirSchemaNephronReinAccueil)
         {
-            StartCoroutine(SchemaNephronCameraRetour());
+            DemarrerCoroutine(SchemaNephronCameraRetour());
         }
+    }
+
+    /// <summary>
+    /// The coroutines started by DemarrerCoroutine that are still running, each known by the type
+    /// that the compiler gives its iterator method.
+    /// </summary>
+    private readonly HashSet<Type> coroutinesEnCours = new HashSet<Type>();
+
+    /// <summary>
+    /// Starts the coroutine unless a copy of it is still running: Update asks on every frame while
+    /// a flag holds, and each copy would add deltaTime to the same shared static timer.
+    /// </summary>
+    void DemarrerCoroutine(IEnumerator coroutine)
+    {
+        if (coroutinesEnCours.Add(coroutine.GetType()))
+        {
+            StartCoroutine(SuivreCoroutine(coroutine));
+        }
+    }
+
+    IEnumerator SuivreCoroutine(IEnumerator coroutine)
+    {
+        while (coroutine.MoveNext())
+        {
+            yield return coroutine.Current;
+        }
+        coroutinesEnCours.Remove(coroutine.GetType());
     }
 
     /// <summary>
@@ -229,7 +255,7 @@ public class Main : MonoBehaviour
         // camera again until the timer is reset.
         mouvement.DebutTempsCamera = mouvement.FinTempsCamera;
         // The kidney parts only separate after the camera has finished moving.
-        StartCoroutine(DeplacerElementsReins());
+        DemarrerCoroutine(DeplacerElementsReins());
     }
 
     IEnumerator DeplacerElementsReins()
@@ -324,7 +350,7 @@ public class Main : MonoBehaviour
         mouvement.DebutPositionTemps = mouvement.FinPositionTemps;
         // Short pause between moving the parts back and moving the camera back.
         yield return new WaitForSeconds(0.2f);
-        StartCoroutine(DeplacerCameraVue1());
+        DemarrerCoroutine(DeplacerCameraVue1());
     }
 
     IEnumerator DeplacerCameraVue1()

@@ -42,7 +42,11 @@ public class mouvement : MonoBehaviour
     public static float DebutTempsCameraRetour = 0;
     public static float FinTempsCameraRetour = 10;
 
-    public static float DebutPositionTemps = 0;
+    /// <summary>
+    /// Starts at its end, as the parts start assembled, so view 1 reached from the home menu moves
+    /// no part back until ChangerVue resets the timer.
+    /// </summary>
+    public static float DebutPositionTemps = 30;
     /// <summary>
     /// The total is 30 here and also in InitialiserPosition, so the separation of the kidney parts
     /// lasts about 30 seconds.

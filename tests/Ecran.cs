@@ -39,7 +39,8 @@ static class Ecran
                 ecrans[^1][ligne.Substring(0, separation)] = ligne.Substring(separation + 2).TrimEnd();
             }
         }
-        Assert.Equal(clics.Length + 1, ecrans.Count);
+        // A number sets the seconds run after the clicks that follow it, and prints no screen.
+        Assert.Equal(clics.Count(clic => !double.TryParse(clic, NumberStyles.Float, CultureInfo.InvariantCulture, out _)) + 1, ecrans.Count);
         return ecrans;
     }
 

@@ -61,11 +61,11 @@ public class FonctionsReinTests
         SurLeChemin(new[] { 0.3843, 0.9, -9.451 }, new[] { 0.38, 0.94, -9.46 }, reabsorption.Position("particule2Reab"));
     }
 
-    /// <summary>Between its two ends, and moved away from the first.</summary>
+    /// <summary>On the way between its two ends, 45 s into a 3000 s pass.</summary>
     static void SurLeChemin(double[] debut, double[] fin, double[] position)
     {
         var t = (position[1] - debut[1]) / (fin[1] - debut[1]);
-        Assert.InRange(t, 0.001, 1);
+        Assert.InRange(t, 0.014, 0.016);
         Ecran.Proche(new[] { debut[0] + t * (fin[0] - debut[0]), position[1], debut[2] + t * (fin[2] - debut[2]) }, position, 0.0001);
     }
 
@@ -77,7 +77,8 @@ public class FonctionsReinTests
 
         Assert.Equal("3000/0.27451 3000/0.27451", excretion["walls"]);
         Assert.Contains("Urine", excretion.Affiches());
-        Assert.InRange(excretion.Nombre("urine"), 0, ecrans[0].Nombre("urine") - 0.001);
+        // 0.0000002 drained on each of the 45 s of frames.
+        Assert.Equal(ecrans[0].Nombre("urine") - 45 * 60 * 0.0000002, excretion.Nombre("urine"), 0.00002);
         Ecran.Proche(new[] { 0.56, 0.95, -9.88 }, excretion.Position("camera"), 0.0001);
         Assert.InRange(excretion.Nombre("fov"), 29.5, 30.5);
         Assert.Equal("Excrétion", excretion["title"]);

@@ -23,11 +23,14 @@ public class SchemaReinTests
     [Fact]
     public void SchemaRein_DepuisLAccueil_MontreLaVue1()
     {
-        var ecrans = Ecran.Lancer("SchemaRein");
+        var ecrans = Ecran.Lancer("20", "SchemaRein");
 
         Ecran.Proche(CameraSchema, ecrans[1].Position("camera"), 0.05);
         Assert.Equal(new[] { "BoutonRevenirAccueil", "BoutonChangerVue", "Panneau_Explication1" }, ecrans[1].Affiches());
         PartiesA(ecrans[1], Depart(ecrans[0]));
+
+        // The move takes its 10 s: halfway from home after 5 s.
+        Ecran.Proche(new[] { 0, 0.75, -9.25 }, Ecran.Lancer("5", "SchemaRein")[1].Position("camera"), 0.01);
     }
 
     [Fact]
@@ -39,6 +42,9 @@ public class SchemaReinTests
         PartiesA(ecrans[2], Eclatees);
         Assert.All(Parties, partie => Assert.True(ecrans[2].Angle(partie) > ecrans[1].Angle(partie)));
         Assert.Equal(new[] { "BoutonRevenirAccueil", "BoutonChangerVue", "Panneau_Explication2" }, ecrans[2].Affiches());
+
+        // The separation takes its 30 s after the camera's 10 s: halfway after 25 s.
+        Ecran.Proche(new[] { -0.45, 0, 0 }, Ecran.Lancer("SchemaRein", "25", "ChangerVue")[2].Position("Capsule"), 0.01);
     }
 
     [Fact]
@@ -49,5 +55,9 @@ public class SchemaReinTests
         PartiesA(ecrans[3], Depart(ecrans[0]));
         Ecran.Proche(ecrans[1].Position("camera"), ecrans[3].Position("camera"), 0.01);
         Assert.Equal(new[] { "BoutonRevenirAccueil", "BoutonChangerVue", "Panneau_Explication1" }, ecrans[3].Affiches());
+
+        // The camera's 10 s start once the parts' 30 s and a 0.2 s pause are over: halfway after 35.2 s.
+        var miChemin = Ecran.Lancer("SchemaRein", "ChangerVue", "35.2", "ChangerVue")[3].Position("camera");
+        Ecran.Proche(new[] { 0, 0.505, -8.265 }, miChemin, 0.01);
     }
 }
