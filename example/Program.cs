@@ -192,9 +192,9 @@ static class Program
         Ecran("start");
         foreach (var clic in clics)
         {
-            if (Nombre(clic))
+            if (float.TryParse(clic, NumberStyles.Float, CultureInfo.InvariantCulture, out var secondes))
             {
-                secondesParClic = float.Parse(clic, CultureInfo.InvariantCulture);
+                secondesParClic = secondes;
                 continue;
             }
             var (objet, handler) = boutons[clic];
