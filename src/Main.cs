@@ -213,8 +213,7 @@ public class Main : MonoBehaviour
         if (!isRotating)
         {
             percentage = DebutTemps / FinTemps;
-            var num = Mathf.Lerp(transform.eulerAngles.y, transform.eulerAngles.y + 360f, percentage);
-            transform.transform.eulerAngles = new Vector3(0, num, 0);
+            transform.eulerAngles = new Vector3(0, Mathf.Lerp(transform.eulerAngles.y, transform.eulerAngles.y + 360f, percentage), 0);
 
             if(percentage >= 1)
             {
