@@ -13,13 +13,13 @@ using UnityEngine.UI;
 public class FonctionsRein : MonoBehaviour
 {
     public Camera camera_Objet;
+    public static bool EnCours;
+    public static bool Camera;
+
     /// <summary>
     /// The three view flags are static, so they are shared by every instance; exactly one is set to
     /// true by whichever view method ran last.
     /// </summary>
-    public static bool EnCours;
-    public static bool Camera;
-
     public static bool filtration;
     public static bool reabsorption;
     public static bool excretion;
