@@ -157,8 +157,8 @@ static class Program
 
         // A number on the command line sets the seconds run after each click that follows it.
         var secondesParClic = 45f;
-        bool Nombre(string clic) => float.TryParse(clic, NumberStyles.Float, CultureInfo.InvariantCulture, out _);
-        var inconnus = clics.Where(clic => !boutons.ContainsKey(clic) && !Nombre(clic)).ToArray();
+        bool Nombre(string clic, out float secondes) => float.TryParse(clic, NumberStyles.Float, CultureInfo.InvariantCulture, out secondes);
+        var inconnus = clics.Where(clic => !boutons.ContainsKey(clic) && !Nombre(clic, out _)).ToArray();
         if (inconnus.Length > 0)
         {
             Console.Error.WriteLine($"unknown click {string.Join(", ", inconnus)}; known: {string.Join(" ", boutons.Keys)}");
@@ -192,7 +192,7 @@ static class Program
         Ecran("start");
         foreach (var clic in clics)
         {
-            if (float.TryParse(clic, NumberStyles.Float, CultureInfo.InvariantCulture, out var secondes))
+            if (Nombre(clic, out var secondes))
             {
                 secondesParClic = secondes;
                 continue;
